@@ -1,13 +1,6 @@
 using AngleSharp.Html.Parser;
-using Obsalin.Common;
-using Obsalin.Shared.Extensions;
-using Obsalin.Shared.Utility;
-using SunnyUI;
-using Z.Collections.Extensions;
-using RandomHelper = Obsalin.Shared.Utility.RandomHelper;
-using Obsalin.Carsensor;
-using Obsalin.Shared.Models;
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using WebView2.DevTools.Dom;
 using Microsoft.Web.WebView2.Core;
@@ -19,6 +12,20 @@ namespace Obsalin
     /// </summary>
     public partial class FrmCarsensorNet : FrmWithCallBack
     {
+        private static readonly Dictionary<string, string> Categories = new Dictionary<string, string>
+        {
+            { "トヨタ", "TO" },
+            { "日産", "NI" },
+            { "ホンダ", "HO" },
+            { "マツダ", "MA" },
+            { "スバル", "SB" },
+        };
+
+        private string GetCategoryId(string name)
+        {
+            return Categories.TryGetValue(name, out var id) ? id : "";
+        }
+
         public async void Category_SelectedIndexChanged(object sender, EventArgs e)
         {
             int ErrorStep = 0;

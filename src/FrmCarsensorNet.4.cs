@@ -11,7 +11,7 @@ using WebView2.DevTools.Dom.Input;
 
 namespace Obsalin {
     public partial class FrmCarsensorNet {
-        private async Task ApplyLoop() {
+        private async Task ScrollAndNextPage() {
             int step = 0;
             try {
                 step = 1;
