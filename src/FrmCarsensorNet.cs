@@ -57,8 +57,6 @@ namespace Obsalin
             }
 
             Session.TargetLimit = (int)LimitResults.Value;
-            Session.Page = 1;
-            Session.ScrollKe = 1;
             Session.Targets = new List<LeadTarget>();
             Session.ListIds = new List<string>();
             Session.ListIdsStr = new List<string>();
