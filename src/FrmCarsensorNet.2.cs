@@ -76,7 +76,10 @@ namespace Obsalin
                     var current = Session.Cfg.FilterUrls;
                     if (backup != current)
                     {
-                        Driver?.DisposeAsync();
+                        if (Driver != null)
+                        {
+                            await Driver.DisposeAsync();
+                        }
                         Browser?.DisposeBrowser();
 
                         SetupBrowser();
