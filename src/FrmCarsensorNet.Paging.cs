@@ -1,13 +1,9 @@
-#region
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Obsalin;
 using Sunny.UI;
 using WebView2.DevTools.Dom;
-using WebView2.DevTools.Dom.Input;
-#endregion
 
 namespace Obsalin {
     public partial class FrmCarsensorNet {
@@ -37,8 +33,8 @@ namespace Obsalin {
                     }
 
                     step = 8;
-                    HtmlElement lastCardHrefa = await WebView2Helper.FindElementSafe(this.Driver, "a.cassetteRecomm.cassetteMain__title.cassetteRecomm__title", false);
-                    if (lastCardHrefa == null) {
+                    HtmlElement cardLink = await WebView2Helper.FindElementSafe(this.Driver, "a.cassetteRecomm.cassetteMain__title.cassetteRecomm__title", false);
+                    if (cardLink == null) {
                         step = 9;
                         this.Session.IsStopScroll = true;
                         this.AddLog(
@@ -67,23 +63,23 @@ namespace Obsalin {
                         return;
                     }
                     step = 12;
-                    if (lastCardHrefa != null) {
-                        await lastCardHrefa.ScrollIntoViewIfNeededAsync(null);
+                    if (cardLink != null) {
+                        await cardLink.ScrollIntoViewIfNeededAsync(null);
                     }
                 }
 
                 step = 13;
-                List<HtmlElement> lastCardHrefb = await this.GetList();
-                int count1 = lastCardHrefb.Count;
+                List<HtmlElement> cardLinks = await this.GetList();
+                int count = cardLinks.Count;
                 if (this.Session.IsDebug) {
                     this.AddLog(
-                        $"P{this.Session.Page}: {count1}件を取得しています…（対象済み:{this.Session.Targets.Count}件）",
+                        $"P{this.Session.Page}: {count}件を取得しています…（対象済み:{this.Session.Targets.Count}件）",
                         "",
                         false);
                 }
 
                 step = 14;
-                if (count1 > 0) {
+                if (count > 0) {
                     step = 15;
                     await this.GetList();
                     if (!this.Session.IsProcessing) {
@@ -91,9 +87,9 @@ namespace Obsalin {
                     }
 
                     step = 16;
-                    HtmlElement hrefb = lastCardHrefb.LastOrDefault();
-                    if (hrefb != null) {
-                        await hrefb.ScrollIntoViewIfNeededAsync(null);
+                    HtmlElement lastCardLink = cardLinks.LastOrDefault();
+                    if (lastCardLink != null) {
+                        await lastCardLink.ScrollIntoViewIfNeededAsync(null);
                     }
 
                     step = 17;
@@ -108,14 +104,14 @@ namespace Obsalin {
                     }
 
                     step = 18;
-                    HtmlElement nextBtn2 = await WebView2Helper.FindElementSafe(this.Driver, "⩧⩧⨪⨽⨼⨼⨧⨦⨓⨈⨫⨤⨩⨻⨻⩵⩯⨪⨼⨦⨎⨽⨦⨫⩨⨸⨩⨯⨭⨺⨗⨗⨪⨼⨦⨗⨗⨦⨭⨰⨼⩯⨕", false);
+                    HtmlElement nextBtn = await WebView2Helper.FindElementSafe(this.Driver, "⩧⩧⨪⨽⨼⨼⨧⨦⨓⨈⨫⨤⨩⨻⨻⩵⩯⨪⨼⨦⨎⨽⨦⨫⩨⨸⨩⨯⨭⨺⨗⨗⨪⨼⨦⨗⨗⨦⨭⨰⨼⩯⨕", false);
 
                     step = 20;
-                    if (!(count1 < 1)) {
+                    if (!(count < 1)) {
                         this.Session.Page += 1;
                         this.Session.ScrollKe = 1;
                         step = 21;
-                        if (nextBtn2 != null) {
+                        if (nextBtn != null) {
                             step = 22;
                             int waitNext = new RandomGenerator().RandomNumber(this.Session.Cfg.IntervalNextPageMin, this.Session.Cfg.IntervalNextPageMax);
                             this.ShowWaiting(waitNext);
@@ -129,8 +125,8 @@ namespace Obsalin {
                                 $"{BaseConfig<UiTexts>.Current.GoToPage}：{this.Session.Page}",
                                 "\uF8CB\uF8EC\uF8E4\uF8ED",
                                 false);
-                            await nextBtn2.ScrollIntoViewIfNeededAsync(null);
-                            await nextBtn2.ClickAsync(null);
+                            await nextBtn.ScrollIntoViewIfNeededAsync(null);
+                            await nextBtn.ClickAsync(null);
 
                             step = 24;
                             int waitAfterClick = new RandomGenerator().RandomNumber(this.Session.Cfg.IntervalNextPageMin, this.Session.Cfg.IntervalNextPageMax);
