@@ -1,9 +1,5 @@
-using AngleSharp.Html.Parser;
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
-using WebView2.DevTools.Dom;
-using Microsoft.Web.WebView2.Core;
 
 namespace Obsalin
 {
