@@ -17,8 +17,8 @@ namespace Obsalin
 
         public AppSettings()
         {
-            PhoneFormat = ((string)(Module1.SERT("ᐕᐾᐯᐾᐱᑿᑷᑴᑧᑮᑶ", 443225187 - 4)));
-            FilterPhoneInitial = ((string)(Module1.SERT("疜", 1759016363)));
+            PhoneFormat = Module1.SERT("ᐕᐾᐯᐾᐱᑿᑷᑴᑧᑮᑶ", 443225187 - 4);
+            FilterPhoneInitial = Module1.SERT("疜", 1759016363);
             IsSaveOnlyHasPhone = false;
             IntervalListMin = 1;
             IntervalListMax = 5;
@@ -26,7 +26,7 @@ namespace Obsalin
             IntervalNextPageMax = 5;
             IntervalDetailMin = 1;
             IntervalDetailMax = 5;
-            FilterUrls = ((string)(Module1.SERT("", 882672581)));
+            FilterUrls = Module1.SERT("", 882672581);
         }
     }
 }
