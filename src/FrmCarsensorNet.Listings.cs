@@ -33,7 +33,7 @@ namespace Obsalin
                     Result.Datas = Session.Results;
                     Result.AdaPerubahan = true;
 
-                    ((dynamic)FrmMenu).SetInfo(Account, Result.Datas.Count.ToString());
+                    FrmMenu.SetInfo(Account, Result.Datas.Count.ToString());
                     timerSaveSetting.Enabled = true;
                     await Browser.InitDriver("");
                 }

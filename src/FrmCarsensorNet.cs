@@ -21,7 +21,7 @@ namespace Obsalin
         public string UrlUtama { get; set; } = ConfigurationManager.AppSettings["UrlUtama"];
         public string ToolName => Text;
         public string Account => Session.Name;
-        public Form FrmMenu { get; set; }
+        public FrmMenu FrmMenu { get; set; }
         public bool IsLastSessionNotCompleted { get; set; }
 
         public FrmCarsensorNet(AppSession session)

@@ -105,7 +105,7 @@ public class FrmCarsensorNetTests : IDisposable
         }
     }
 
-    private TestForm Open(AppSession session, bool answer = false, Form menu = null)
+    private TestForm Open(AppSession session, bool answer = false, FrmMenu menu = null)
     {
         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         var form = new TestForm(session) { Answer = answer, UrlUtama = url, FrmMenu = menu };
