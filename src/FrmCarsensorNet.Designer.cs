@@ -65,7 +65,7 @@ namespace Obsalin
             this.BtnContinue.Name = "BtnContinue";
             this.BtnContinue.Text = "続行";
             this.BtnContinue.Visible = false;
-            this.BtnContinue.Click += (sender, e) => this.ApplyReadyState();
+            this.BtnContinue.Click += (sender, e) => this.ContinueScrape();
 
             this.BtnActions.Enabled = false;
             this.BtnActions.Name = "BtnActions";

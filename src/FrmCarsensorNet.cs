@@ -114,7 +114,7 @@ namespace Obsalin
             }
         }
 
-        private void ApplyReadyState()
+        private void ContinueScrape()
         {
             BtnContinue.Visible = false;
 
