@@ -73,8 +73,7 @@ namespace Obsalin
                 {
                     SaveSession(true);
 
-                    var current = Session.Cfg.FilterUrls;
-                    if (backup != current)
+                    if (backup != Session.Cfg.FilterUrls)
                     {
                         if (Driver != null)
                         {
