@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using AngleSharp.Dom;
 using AngleSharp.Html.Dom;
 using Microsoft.Web.WebView2.Core;
-using WebView2.DevTools.Dom.Input;
 
 namespace WebView2.DevTools.Dom
 {
@@ -64,7 +63,7 @@ namespace WebView2.DevTools.Dom
             return Task.FromResult(element.TextContent);
         }
 
-        public Task ClickAsync(ClickOptions options = null)
+        public Task ClickAsync(object options = null)
         {
             if (element is IHtmlAnchorElement link)
             {
@@ -78,12 +77,5 @@ namespace WebView2.DevTools.Dom
         {
             return Task.CompletedTask;
         }
-    }
-}
-
-namespace WebView2.DevTools.Dom.Input
-{
-    public class ClickOptions
-    {
     }
 }
